@@ -1,0 +1,222 @@
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Dominoes_Scoring.Views;
+using Dominoes_Scoring.Services;
+using Plugin.MtAdmob;
+using System;
+using Xamarin.Forms.Xaml;
+using Dominoes_Scoring.Helpers;
+using Dominoes_Scoring.Tables;
+using System.Collections.Generic;
+using Dominoes_Scoring.Models;
+using Dominoes_Scoring.Resources;
+using System.Linq;
+using SQLite;
+[assembly: XamlCompilation(XamlCompilationOptions.Compile)]
+public enum PlayerAction
+{
+    Payment,
+    Charge
+}
+public enum TypeAction
+{
+    Player,
+    Team
+}
+public enum StartGame
+{
+    Firt,
+    Second
+}
+namespace Dominoes_Scoring
+{
+    public partial class App : Xamarin.Forms.Application
+    {
+        string appVersion;
+        public static double ScreenWidth { get; set; }
+        public static double ScreenHeigth { get; set; }
+        public static int AdsCount = 0;
+        public static int NameCount = 0;
+        public static bool AdsFlag = false;
+        public static bool AdsError = false;
+        public static string tempScores = string.Empty;
+        public static bool SignaCreated = false;
+        public static int score = 110,rt,score_global=0;
+        public static StartGame startGame;
+        public static bool isClosePopUp = false;
+        public const int iDoubleNine = 9;
+        public static string DatabaseLocation = string.Empty;
+
+        /// <summary>
+        /// Startup order matters: tables must exist before the seeding and cleanup steps run, and
+        /// the team game tables are emptied on every launch so no team game survives a restart.
+        /// </summary>
+        public App()
+        {
+            InitializeComponent();
+            CreateDatabase();
+            BasicRowInsertionsTemp();
+            BasicRowInsertionsPlayers();
+            InsterSampleDateTemp();
+
+
+            CleanTeamGame();
+            CleanAddTeamGame();
+
+            appVersion = VersionTracking.CurrentVersion;
+
+            MainPage = new CustomMasterDetailPage();
+        }
+        /// <summary>
+        /// The database path is stored in a static so every page opens its own connection to the
+        /// same file; it stays empty until this runs.
+        /// </summary>
+        private void CreateDatabase()
+        {
+            DatabaseLocation = DependencyService.Get<IFileHelper>().GetLocalFilePath("Dominoes_Scoring.db3");
+            using (var con = new SQLiteConnection(DatabaseLocation))
+            {
+                // CreateTable only creates a missing table or adds new columns, so calling it on
+                // every start keeps existing rows.
+                con.CreateTable<Player>();
+                con.CreateTable<Date>();
+                con.CreateTable<DateTemp>();
+                con.CreateTable<PlayerTemp>();
+                con.CreateTable<InitGame>();
+                con.CreateTable<ScoreTemp>();
+                con.CreateTable<TeamGameModel>();
+                con.CreateTable<AddTeamGameModel>();
+            }
+           
+        }
+
+        /// <summary>
+        /// Seeds a placeholder player with Id 1 whose name comes from the localized resources; it
+        /// is inserted only when no row with that Id exists, so a renamed row is never overwritten.
+        /// </summary>
+        private void BasicRowInsertionsPlayers()
+        {
+            var listPlayers = new List<Player>()
+            {
+                new Player{ Id=1, Name=AppResources.addPlayer }
+            };
+
+            using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
+            {
+                conn.CreateTable<Player>();
+                foreach (var items in listPlayers)
+                {
+                   //Check if our Descr_Id(PlayerName) exists in our table
+                    var items1 = conn.Table<Player>()
+                           .Where(i => i.Id == items.Id)
+                           .FirstOrDefault();
+                    if (items1 == null)
+                        conn.Insert(items);
+                }
+            }
+        }
+        /// <summary>
+        /// Seeds the two default temp players, Id 1 and Id 2, once each; rows already present with
+        /// those Ids are left as they are.
+        /// </summary>
+        private void BasicRowInsertionsTemp()
+        {
+            var listPlayers = new List<PlayerTemp>()
+            {
+                new PlayerTemp { Id=1, LastName="LastName Us", FirstName="First Name Us",  Image="person.png"},
+                new PlayerTemp { Id=2, LastName="LastName Them", FirstName="First Name Them",  Image="person.png"}
+            };
+
+            using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
+            {
+                conn.CreateTable<PlayerTemp>();
+                foreach (var items in listPlayers)
+                {
+                    //Check if our Id exists in our table
+                    var items1 = conn.Table<PlayerTemp>()
+                           .Where(i => i.Id == items.Id)
+                           .FirstOrDefault();
+                    if (items1 == null)
+                        conn.Insert(items);
+                }
+            }
+        }
+        /// <summary>
+        /// Seeds one DateTemp row with today's dates and the default limit of 110 from App.score,
+        /// but only on the first run, because later starts find Id 1 already present.
+        /// </summary>
+        private void InsterSampleDateTemp()
+        {
+            var listDate = new List<DateTemp>()
+            {
+                new DateTemp{ Id=1, DateCreate=DateTime.Today, DatePlayed=DateTime.Today,
+                    ExprDate=DateTime.Today, ScoreLimit=App.score }
+            };
+
+            using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
+            {
+                conn.CreateTable<DateTemp>();
+                foreach (var items in listDate)
+                {
+                    //Check if our Id exists in our table
+                    var items1 = conn.Table<DateTemp>()
+                           .Where(i => i.Id == items.Id)
+                           .FirstOrDefault();
+                    if (items1 == null)
+                        conn.Insert(items);
+                }
+            }
+        }
+        /// <summary>
+        /// Deletes every stored team game row one by one; an empty table simply skips the loop.
+        /// </summary>
+        private void CleanTeamGame()
+        {
+            using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
+            {
+                conn.CreateTable<TeamGameModel>();
+                var listTeamGame = conn.Table<TeamGameModel>().ToList();
+                foreach (TeamGameModel tbl in listTeamGame)
+                {
+                    conn.Delete(tbl);
+                }
+            }
+        }
+        private void CleanAddTeamGame()
+        {
+            using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
+            {
+                conn.CreateTable<AddTeamGameModel>();
+                var listTeamGame = conn.Table<AddTeamGameModel>().ToList();
+                foreach (AddTeamGameModel tbl in listTeamGame)
+                {
+                    conn.Delete(tbl);
+                }
+            }
+        }
+        /// <summary>
+        /// Only the failure is recorded here; AdsError stays true for the rest of the session once
+        /// any interstitial fails to load.
+        /// </summary>
+        protected override void OnStart()
+        {
+
+            // Handle when your app starts
+            MtAdmobManager.Instance.InterstitialFailedToLoad += (object sender, int e) =>
+            {
+                AdsError = true;
+            };
+
+        }
+
+        protected override void OnSleep()
+        {
+            // Handle when your app sleeps
+        }
+
+        protected override void OnResume()
+        {
+            // Handle when your app resumes
+        }
+    }
+}
