@@ -35,38 +35,15 @@ namespace Dominoes_Scoring
         string appVersion;
         public static double ScreenWidth { get; set; }
         public static double ScreenHeigth { get; set; }
-        public static int AdsCount = 0;
         public static int NameCount = 0;
-        public static bool AdsFlag = false;
         public static bool AdsError = false;
         public static string tempScores = string.Empty;
         public static bool SignaCreated = false;
-        public static int score = 110,rt,score_global=0;
+        public static int score = 110,rt;
         public static StartGame startGame;
         public static bool isClosePopUp = false;
         public const int iDoubleNine = 9;
-        public static string DatabaseLocation = string.Empty;
 
-        /// <summary>
-        /// Startup order matters: tables must exist before the seeding and cleanup steps run, and
-        /// the team game tables are emptied on every launch so no team game survives a restart.
-        /// </summary>
-        public App()
-        {
-            InitializeComponent();
-            CreateDatabase();
-            BasicRowInsertionsTemp();
-            BasicRowInsertionsPlayers();
-            InsterSampleDateTemp();
-
-
-            CleanTeamGame();
-            CleanAddTeamGame();
-
-            appVersion = VersionTracking.CurrentVersion;
-
-            MainPage = new CustomMasterDetailPage();
-        }
         /// <summary>
         /// The database path is stored in a static so every page opens its own connection to the
         /// same file; it stays empty until this runs.
@@ -168,15 +145,16 @@ namespace Dominoes_Scoring
             }
         }
         /// <summary>
-        /// Deletes every stored team game row one by one; an empty table simply skips the loop.
+        /// Deletes every row of the unfinished game one by one; an empty table simply skips the
+        /// loop. Saved games are left alone.
         /// </summary>
         private void CleanTeamGame()
         {
             using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
             {
-                conn.CreateTable<TeamGameModel>();
-                var listTeamGame = conn.Table<TeamGameModel>().ToList();
-                foreach (TeamGameModel tbl in listTeamGame)
+                conn.CreateTable<TeamGameModelTemp>();
+                var listTeamGame = conn.Table<TeamGameModelTemp>().ToList();
+                foreach (TeamGameModelTemp tbl in listTeamGame)
                 {
                     conn.Delete(tbl);
                 }
@@ -193,30 +171,6 @@ namespace Dominoes_Scoring
                     conn.Delete(tbl);
                 }
             }
-        }
-        /// <summary>
-        /// Only the failure is recorded here; AdsError stays true for the rest of the session once
-        /// any interstitial fails to load.
-        /// </summary>
-        protected override void OnStart()
-        {
-
-            // Handle when your app starts
-            MtAdmobManager.Instance.InterstitialFailedToLoad += (object sender, int e) =>
-            {
-                AdsError = true;
-            };
-
-        }
-
-        protected override void OnSleep()
-        {
-            // Handle when your app sleeps
-        }
-
-        protected override void OnResume()
-        {
-            // Handle when your app resumes
         }
     }
 }

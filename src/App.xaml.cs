@@ -4,6 +4,7 @@ using Dominoes_Scoring.Resources;
 using System.Globalization;
 using Plugin.Multilingual;
 using Xamarin.Essentials;
+using Plugin.MtAdmob;
 
 namespace Dominoes_Scoring
 {
@@ -22,9 +23,25 @@ namespace Dominoes_Scoring
         public static string DatabaseLocation = string.Empty;
         public static string Language_global = string.Empty;
         static bool firstVal = false;
-        public App(string databaseLocation)
+        /// <summary>
+        /// Startup order matters: tables must exist before the seeding and cleanup steps run, and
+        /// the unfinished game's table is emptied on every launch so no half-played board survives
+        /// a restart; saved games are kept.
+        /// </summary>
+        public App()
         {
             InitializeComponent();            
+            CreateDatabase();
+            BasicRowInsertionsTemp();
+            BasicRowInsertionsPlayers();
+            InsterSampleDateTemp();
+
+
+            CleanTeamGame();
+            CleanAddTeamGame();
+
+            appVersion = VersionTracking.CurrentVersion;
+
             // Until the stored language is read, resources follow the device culture.
             AppResources.Culture = CrossMultilingual.Current.DeviceCultureInfo;
             GetLanguangeStore();
@@ -38,9 +55,6 @@ namespace Dominoes_Scoring
             {
                 MainPage = new NavigationPage(new MainPage());
             }
-            // This is assigned after MainPage is built, so page constructors still see
-            // DatabaseLocation as string.Empty.
-            DatabaseLocation = databaseLocation;
         }
 
         /// <summary>
@@ -118,6 +132,13 @@ namespace Dominoes_Scoring
         /// </summary>
         protected override async void OnStart()
         {
+            // Only the failure is recorded here; AdsError stays true for the rest of the session
+            // once any interstitial fails to load.
+            MtAdmobManager.Instance.InterstitialFailedToLoad += (object sender, int e) =>
+            {
+                AdsError = true;
+            };
+
             try
             {
                 var tokenFromSecureStorage = await SecureStorage.GetAsync("LastNumer_Token");

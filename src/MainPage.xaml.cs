@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using Dominoes_Scoring.Models;
+using Dominoes_Scoring.Resources;
 using Dominoes_Scoring.Views;
 using SQLite;
 using Xamarin.Forms;
@@ -47,7 +48,7 @@ namespace Dominoes_Scoring
 
             // The binding in the XAML is resolved only once, so the text is set again here to
             // follow a language change.
-            btnClose.Text = Resources.AppResources.btnClose;
+            btnClose.Text = AppResources.btnClose;
 
 
         }
@@ -64,8 +65,8 @@ namespace Dominoes_Scoring
             // BoardView may compare against this literal, so keep the text the same in every
             // language.
             App.GameType_global = "Team Game";
-            App.ThemName_global = Resources.AppResources.lblThem;
-            App.UsName_global = Resources.AppResources.lblUs;
+            App.ThemName_global = AppResources.lblThem;
+            App.UsName_global = AppResources.lblUs;
             App.Subject_global = "";
             App.score_global = 100;
             App.fkey_global = 0;
@@ -94,8 +95,8 @@ namespace Dominoes_Scoring
         private async void BtnOneAndOne_OnClicked(object sender, EventArgs e)
         {
             App.GameType_global = "One & One";
-            App.ThemName_global = Resources.AppResources.lblYou;
-            App.UsName_global = Resources.AppResources.lblMe;
+            App.ThemName_global = AppResources.lblYou;
+            App.UsName_global = AppResources.lblMe;
             App.Subject_global = "";
             App.score_global = 100;
             App.fkey_global = 0;

@@ -55,6 +55,15 @@ namespace Dominoes_Scoring.Models
     }
 
     /// <summary>
+    /// Emptied at every start.
+    /// </summary>
+    public class AddTeamGameModel
+    {
+        [PrimaryKey, AutoIncrement]
+        public int Id { get; set; }
+    }
+
+    /// <summary>
     /// Not a table: it has no primary key and no score columns, only the settings needed to start a
     /// game.
     /// </summary>

@@ -107,6 +107,12 @@ namespace Dominoes_Scoring.Resources {
             }
         }
 
+        internal static string addPlayer {
+            get {
+                return ResourceManager.GetString("addPlayer", resourceCulture);
+            }
+        }
+
         internal static string btnAdd {
             get {
                 return ResourceManager.GetString("btnAdd", resourceCulture);

@@ -5,9 +5,7 @@ using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Dominoes_Scoring.Services;
 using Rg.Plugins.Popup.Services;
-using Dominoes_Scoring.Templates.Popup;
 using Plugin.Multilingual;
-using Dominoes_Scoring.Tool;
 
 namespace Dominoes_Scoring.ViewModels
 {
@@ -223,6 +221,7 @@ namespace Dominoes_Scoring.ViewModels
 
         void AddScore_OnClick(int id)
         { 
+            PopupNavigation.Instance.PushAsync(new Views.AddScoreTeamGamePopop());
         }	
     }
 }

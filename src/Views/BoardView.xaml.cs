@@ -154,6 +154,8 @@ namespace Dominoes_Scoring.Views {
             BindingContext = new TeamGameViewModel();
             Resources.Add(myResources);
             Resources.Add(colors);
+            // The styles sit in the merged dictionaries, which only TryGetValue searches.
+            Resources.TryGetValue("GridInHeaderStyle", out var gridInHeaderStyle);
 
             var contentLayout = new StackLayout {
                 Padding = new Thickness(0, 20, 0, 0),
@@ -161,7 +163,7 @@ namespace Dominoes_Scoring.Views {
             };
 
             var headerGrid = new Grid();
-            headerGrid.Style = (Style)Resources["GridInHeaderStyle"];
+            headerGrid.Style = (Style)gridInHeaderStyle;
             headerGrid.HorizontalOptions = LayoutOptions.Center;
             headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
             headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
@@ -295,7 +297,7 @@ namespace Dominoes_Scoring.Views {
             };
 
             var scoreGrid = new Grid();
-            scoreGrid.Style = (Style)Resources["GridInHeaderStyle"];
+            scoreGrid.Style = (Style)gridInHeaderStyle;
             scoreGrid.HorizontalOptions = LayoutOptions.CenterAndExpand;
             scoreGrid.Padding = new Thickness(0);
             scoreGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });

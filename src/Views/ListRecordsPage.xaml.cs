@@ -1,4 +1,3 @@
-using Dominoes_Scoring.Data;
 using Dominoes_Scoring.Helpers;
 using Dominoes_Scoring.Models;
 using Dominoes_Scoring.Resources;

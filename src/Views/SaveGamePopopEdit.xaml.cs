@@ -92,9 +92,9 @@ namespace Dominoes_Scoring.Views
                     // This is a deferred query over allGames, so it is re-evaluated each time it
                     // is counted or enumerated.
                     IEnumerable<TeamGameModel> currentGame = allGames.Where(tbl => tbl.FKey == fkey_local);
-                    if (currentGame.Count() > 0 && allGames[0].FKey != 0)
+                    if (currentGame.Count() > 0 && currentGame.First().FKey != 0)
                     {
-                        fkey_local = allGames[0].FKey;
+                        fkey_local = currentGame.First().FKey;
                     }
 
                     rowsAffected = 0;

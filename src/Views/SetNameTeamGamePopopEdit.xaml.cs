@@ -5,6 +5,7 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Dominoes_Scoring.Models;
+using Dominoes_Scoring.Resources;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Dominoes_Scoring.ViewModels;
@@ -33,11 +34,11 @@ namespace Dominoes_Scoring.Views
         {
             base.OnAppearing();
 
-            lblHeaderChangeName.Text = Resources.AppResources.lblChangeName;
-            lblThem.Text = Resources.AppResources.etyName;
-            etyName.Placeholder = Resources.AppResources.etyName;
-            btnAddNamePopop.Text = Resources.AppResources.msgOk;
-            btnCancelNamePopop.Text = Resources.AppResources.btnCancel;
+            lblHeaderChangeName.Text = AppResources.lblChangeName;
+            lblThem.Text = AppResources.etyName;
+            etyName.Placeholder = AppResources.etyName;
+            btnAddNamePopop.Text = AppResources.msgOk;
+            btnCancelNamePopop.Text = AppResources.btnCancel;
 
         }
 
@@ -51,7 +52,7 @@ namespace Dominoes_Scoring.Views
 
             if (!isValid)
             {
-                await DisplayAlert(Resources.AppResources.msgWrongEnt, Resources.AppResources.msgPleaseValidName, Resources.AppResources.msgOk);
+                await DisplayAlert(AppResources.msgWrongEnt, AppResources.msgPleaseValidName, AppResources.msgOk);
                 return;
             }
             // Each tap opens its own connection; CreateTable leaves an existing table untouched

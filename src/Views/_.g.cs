@@ -102,6 +102,8 @@ namespace Dominoes_Scoring.Views {
             BindingContext = new TeamGameViewModel();
             Resources.Add(myResources);
             Resources.Add(colorResources);
+            // The styles sit in the merged dictionaries, which only TryGetValue searches.
+            Resources.TryGetValue("GridInHeaderStyle", out var gridInHeaderStyle);
 
             var pageLayout = new StackLayout {
                 Padding = new Thickness(0, 20, 0, 0),
@@ -110,7 +112,7 @@ namespace Dominoes_Scoring.Views {
 
             // Team names
             var namesGrid = new Grid {
-                Style = (Style)Resources["GridInHeaderStyle"],
+                Style = (Style)gridInHeaderStyle,
                 HorizontalOptions = LayoutOptions.Center
             };
             namesGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
@@ -247,7 +249,7 @@ namespace Dominoes_Scoring.Views {
                 Padding = new Thickness(5, 5, 5, 10)
             };
             var totalsGrid = new Grid {
-                Style = (Style)Resources["GridInHeaderStyle"],
+                Style = (Style)gridInHeaderStyle,
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 Padding = new Thickness(0)
             };
@@ -405,7 +407,7 @@ namespace Dominoes_Scoring.Views {
                 HeightRequest = 390,
                 WidthRequest = 180
             };
-            RecordsListView.SetBinding(ListView.ItemsSourceProperty, "List");
+            RecordsListView.SetBinding(ListView.ItemsSourceProperty, "ListTmp");
             RecordsListView.ItemTapped += ListTamppedDelete_Clicked;
 
             var listHeaderLayout = new StackLayout {
