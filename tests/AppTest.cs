@@ -42,7 +42,8 @@ namespace Tests
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, "Xamarin.SendAlert");
             while (PopupNavigation.Instance.PopupStack.Count > 0)
                 PopupNavigation.Instance.PopAsync();
-            Directory.Delete(dataFolder, true);
+            if (Directory.Exists(dataFolder))
+                Directory.Delete(dataFolder, true);
         }
 
         protected App Start() => App = Host.Program.Start();
