@@ -13,6 +13,21 @@ namespace Tests
     {
         static string Text(Page board, string label) => Control<Label>(board, label).Text;
 
+        /// <summary>Stores two saved games, 4 and 5, and opens game 5 from the history.</summary>
+        Page OpenSavedGame()
+        {
+            StartOnMenu();
+            using (var conn = Database())
+            {
+                SaveGameRows(conn, 4, "Other", 99);
+                SaveGameRows(conn, 5, "Club", 10, 20);
+            }
+            Tap(CurrentPage, "ImgSaveHistory");
+            var list = Control<ListView>(CurrentPage, "RecordsListView");
+            list.SelectedItem = list.ItemsSource.Cast<object>().Last();
+            return CurrentPage;
+        }
+
         [Fact]
         public void OneAndOneGameOpensBoardForMeAndYou()
         {
@@ -126,17 +141,7 @@ namespace Tests
         [Fact]
         public void OpenSavedGameShowsItsRoundsNamesLimitAndTotals()
         {
-            StartOnMenu();
-            using (var conn = Database())
-            {
-                SaveGameRows(conn, 4, "Other", 99);
-                SaveGameRows(conn, 5, "Club", 10, 20);
-            }
-            Tap(CurrentPage, "ImgSaveHistory");
-            var list = Control<ListView>(CurrentPage, "RecordsListView");
-            list.SelectedItem = list.ItemsSource.Cast<object>().Last();
-
-            var board = CurrentPage;
+            var board = OpenSavedGame();
             Assert.IsType<BoardViewEdit>(board);
             Assert.Equal(2, Control<ListView>(board, "RecordsListView").ItemsSource.Cast<object>().Count());
             Assert.Equal(new[] { "Them", "30", "/150" }, new[] { Text(board, "lblThemName"), Text(board, "lblTotalThemValue"), Text(board, "lblScoreThemValue") });
@@ -145,16 +150,7 @@ namespace Tests
         [Fact]
         public void EditSavedGameChangesOnlyThatGame()
         {
-            StartOnMenu();
-            using (var conn = Database())
-            {
-                SaveGameRows(conn, 4, "Other", 99);
-                SaveGameRows(conn, 5, "Club", 10, 20);
-            }
-            Tap(CurrentPage, "ImgSaveHistory");
-            var list = Control<ListView>(CurrentPage, "RecordsListView");
-            list.SelectedItem = list.ItemsSource.Cast<object>().Last();
-            var board = CurrentPage;
+            var board = OpenSavedGame();
 
             AddPoints(board, "30", "0");
             Tap(board, "btnSetScore");

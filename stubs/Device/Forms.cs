@@ -41,7 +41,6 @@ namespace Xamarin.Forms
                     e.Page.SendDisappearing();
                     Show(navigationPage.CurrentPage);
                 };
-                navigationPage.IsPlatformEnabled = true;
             }
             Show(application.MainPage);
             application.SendStart();
