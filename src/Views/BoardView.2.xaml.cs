@@ -96,7 +96,15 @@ namespace Dominoes_Scoring.Views
 			imgThemWin.IsVisible = totalThem >= App.score_global;
 			imgUsWin.IsVisible = totalUs >= App.score_global;
 
-			// The popups set AdsFlag to show an interstitial on this page once.
+			LoadInterstitialIfFlagged();
+		}
+
+		/// <summary>
+		/// The popups set AdsFlag to show an interstitial on the score board once; both boards ask
+		/// for it here.
+		/// </summary>
+		internal static void LoadInterstitialIfFlagged()
+		{
 			if (App.AdsFlag)
 			{
 				App.AdsFlag = false;

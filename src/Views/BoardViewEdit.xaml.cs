@@ -101,19 +101,7 @@ namespace Dominoes_Scoring.Views
             imgThemWin.IsVisible = totalThem >= App.score_global;
             imgUsWin.IsVisible = totalUs >= App.score_global;
 
-            // The popups set AdsFlag to show an interstitial on this page once.
-            if (App.AdsFlag)
-            {
-                App.AdsFlag = false;
-                if (Device.RuntimePlatform == Device.iOS)
-                {
-                    CrossMTAdmob.Current.LoadInterstitial("YOUR_IOS_INTERSTITIAL_AD_UNIT_ID");
-                }
-                if (Device.RuntimePlatform == Device.Android)
-                {
-                    CrossMTAdmob.Current.LoadInterstitial("YOUR_ANDROID_INTERSTITIAL_AD_UNIT_ID");
-                }
-            }
+            BoardView.LoadInterstitialIfFlagged();
         }
 
         private async void BtnBack_OnClicked(object sender, EventArgs e)
