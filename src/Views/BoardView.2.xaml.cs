@@ -48,8 +48,14 @@ namespace Dominoes_Scoring.Views
 		{
 			InitializeComponent();
 			teamGameViewModel = (TeamGameViewModel)BindingContext;
+		}
 
-			// The interstitial asked for in RefreshBoard is shown as soon as it loads.
+		/// <summary>
+		/// The interstitial that either board asks for in LoadInterstitialIfFlagged is shown as soon
+		/// as it loads; the handler is added once, however many boards are opened.
+		/// </summary>
+		static BoardView()
+		{
 			CrossMTAdmob.Current.OnInterstitialLoaded += (sender, arg) =>
 			{
 				CrossMTAdmob.Current.ShowInterstitial();

@@ -7,7 +7,6 @@ using Dominoes_Scoring.Models;
 using Dominoes_Scoring.Renderers;
 using Dominoes_Scoring.Resources;
 using Dominoes_Scoring.ViewModels;
-using MarcTron.Plugin;
 using MarcTron.Plugin.Controls;
 using Rg.Plugins.Popup.Extensions;
 using SQLite;
@@ -52,12 +51,6 @@ namespace Dominoes_Scoring.Views
             InitializeComponent();
             teamGameViewModel = new TeamGameViewModel(selectedGame);
             BindingContext = teamGameViewModel;
-
-            // The interstitial asked for in RefreshBoard is shown as soon as it loads.
-            CrossMTAdmob.Current.OnInterstitialLoaded += (sender, arg) =>
-            {
-                CrossMTAdmob.Current.ShowInterstitial();
-            };
         }
 
         /// <summary>
