@@ -2,7 +2,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Dominoes_Scoring.Views;
 using Dominoes_Scoring.Services;
-using Plugin.MtAdmob;
 using System;
 using Xamarin.Forms.Xaml;
 using Dominoes_Scoring.Helpers;

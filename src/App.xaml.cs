@@ -4,7 +4,7 @@ using Dominoes_Scoring.Resources;
 using System.Globalization;
 using Plugin.Multilingual;
 using Xamarin.Essentials;
-using Plugin.MtAdmob;
+using MarcTron.Plugin;
 
 namespace Dominoes_Scoring
 {
@@ -134,7 +134,7 @@ namespace Dominoes_Scoring
         {
             // Only the failure is recorded here; AdsError stays true for the rest of the session
             // once any interstitial fails to load.
-            MtAdmobManager.Instance.InterstitialFailedToLoad += (object sender, int e) =>
+            CrossMTAdmob.Current.OnInterstitialFailedToLoad += (sender, e) =>
             {
                 AdsError = true;
             };

@@ -1,4 +1,3 @@
-using Plugin.MtAdmob;
 using System;
 using System.Linq;
 using Dominoes_Scoring.Helpers;

@@ -24,8 +24,10 @@ namespace MarcTron.Plugin
     {
         public static CrossMTAdmob Current { get; } = new CrossMTAdmob();
 
-#pragma warning disable CS0067 // no interstitial ever loads
+#pragma warning disable CS0067 // no interstitial ever loads, nor fails to load
         public event EventHandler OnInterstitialLoaded;
+
+        public event EventHandler OnInterstitialFailedToLoad;
 #pragma warning restore CS0067
 
         public void LoadInterstitial(string adUnitId)
@@ -35,17 +37,5 @@ namespace MarcTron.Plugin
         public void ShowInterstitial()
         {
         }
-    }
-}
-
-namespace Plugin.MtAdmob
-{
-    public class MtAdmobManager
-    {
-        public static MtAdmobManager Instance { get; } = new MtAdmobManager();
-
-#pragma warning disable CS0067 // nothing is loaded, so nothing fails to load
-        public event EventHandler<int> InterstitialFailedToLoad;
-#pragma warning restore CS0067
     }
 }
