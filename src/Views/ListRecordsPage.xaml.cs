@@ -25,16 +25,14 @@ namespace Dominoes_Scoring.Views
 
         private List<TeamGameModel> loadRecords(int fkey)
         {
-            List<TeamGameModel> GameList = new List<TeamGameModel>();
             using (SQLiteConnection conn = new SQLiteConnection(App.DatabaseLocation))
             {
                 // Creating the table first means the query returns empty instead of throwing when
                 // no game has been saved yet.
                 conn.CreateTable<TeamGameModel>();
 
-                GameList = conn.Table<TeamGameModel>().ToList().
-                     Where(ord => ord.FKey == fkey_local).ToList();
-                return GameList;
+                return conn.Table<TeamGameModel>().ToList().
+                     Where(ord => ord.FKey == fkey).ToList();
             }
         }
 
@@ -50,12 +48,12 @@ namespace Dominoes_Scoring.Views
                 // Each game is stored as several rows sharing one FKey. Distinct compares
                 // anonymous objects by value, so those rows collapse into one list entry. Rows
                 // with FKey 0 belong to no saved game and are hidden.
-                var myListlList = (from ord in conn.Table<TeamGameModel>().ToList()
+                var savedGames = (from ord in conn.Table<TeamGameModel>().ToList()
                                    where ord.FKey != 0
                                    select new { FKey = ord.FKey, Subject = ord.Subject, createDate = ord.createDate, ThemName = ord.ThemName, UsName = ord.UsName, ScoreLimit = ord.ScoreLimit, GameType = ord.GameType}).Distinct().ToList();
 
 
-                RecordsListView.ItemsSource = myListlList;
+                RecordsListView.ItemsSource = savedGames;
             }
         }
 
@@ -95,30 +93,29 @@ namespace Dominoes_Scoring.Views
         /// </summary>
         private void RecordsListView_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            var CompareList = e.SelectedItem;
+            var selectedItem = e.SelectedItem;
 
-            var myCompareListlList = CastByExample(
-             CompareList,
+            var selectedGame = CastByExample(
+             selectedItem,
               new { FKey = 0, Subject = "", createDate = "", ThemName = "", UsName = "", ScoreLimit = 0, GameType = "" });
 
 
             // Clearing SelectedItem below raises ItemSelected again with null. This check ignores
             // that second call.
-            if (CompareList != null)
+            if (selectedItem != null)
             {
-                App.fkey_global = myCompareListlList.FKey;
-                App.Subject_global = myCompareListlList.Subject;
-                App.score_global = myCompareListlList.ScoreLimit;
-                App.UsName_global = myCompareListlList.UsName;
-                App.ThemName_global = myCompareListlList.ThemName;
-                App.GameType_global = myCompareListlList.GameType;
+                App.fkey_global = selectedGame.FKey;
+                App.Subject_global = selectedGame.Subject;
+                App.score_global = selectedGame.ScoreLimit;
+                App.UsName_global = selectedGame.UsName;
+                App.ThemName_global = selectedGame.ThemName;
+                App.GameType_global = selectedGame.GameType;
 
                 fkey_local = App.fkey_global;
 
                 if (fkey_local != 0)
                 {
-                   List<TeamGameModel> myList = loadRecords(fkey_local);
-                   Navigation.PushAsync(new BoardViewEdit(myList));
+                   Navigation.PushAsync(new BoardViewEdit(loadRecords(fkey_local)));
 
 
 
@@ -130,12 +127,10 @@ namespace Dominoes_Scoring.Views
 
         private void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
-            List<TeamGameModel> myList = new List<TeamGameModel>();
-
             using (SQLiteConnection conn = new SQLiteConnection(App.DatabaseLocation))
             {
                 conn.CreateTable<TeamGameModel>();
-                var myList2 = (from ord in conn.Table<TeamGameModel>().ToList()
+                var savedGames = (from ord in conn.Table<TeamGameModel>().ToList()
                                where ord.FKey != 0
                                select new { FKey = ord.FKey, Subject = ord.Subject, createDate = ord.createDate, ThemName = ord.ThemName, UsName = ord.UsName, ScoreLimit = ord.ScoreLimit, GameType = ord.GameType}).Distinct().ToList();
                 
@@ -143,12 +138,12 @@ namespace Dominoes_Scoring.Views
                 // case-insensitive substring test on Subject.
                 if (string.IsNullOrEmpty(e.NewTextValue))
                 {
-                    RecordsListView.ItemsSource = myList2;
+                    RecordsListView.ItemsSource = savedGames;
                 }
 
                 else
                 {
-                    RecordsListView.ItemsSource = myList2.Where(x => x.Subject.ToLower().Contains(e.NewTextValue.ToLower()));
+                    RecordsListView.ItemsSource = savedGames.Where(x => x.Subject.ToLower().Contains(e.NewTextValue.ToLower()));
                 }
 
             }
