@@ -40,11 +40,10 @@ namespace Dominoes_Scoring
             // throws. ci.Name gives back the canonical form, for example "zh-Hans", which
             // ChangeImages then matches exactly.
             var ci = new CultureInfo(App.Language_global);
-            var s = ci.Name;            
-            
+
             // The images are set on every appearance, not once in the constructor, so a language
             // picked in SettingView shows up as soon as the user comes back here.
-            ChangeImages(s);
+            ChangeImages(ci.Name);
 
             // The binding in the XAML is resolved only once, so the text is set again here to
             // follow a language change.

@@ -109,8 +109,7 @@ namespace Dominoes_Scoring.Views {
                 saveCulture(cultureInfo);
 				// Uses the culture's normalized Name so it matches the ChangeFlag cases and the
 				// value saveCulture stores; "zh-Hans" stays "zh-Hans".
-				string shortNameLang = cultureInfo.Name;
-                ChangeFlag(shortNameLang);
+                ChangeFlag(cultureInfo.Name);
 				// Refreshed here so the team labels follow the new culture even before Save is
 				// pressed.
 				App.UsName_global = AppResources.lblUs;
@@ -127,8 +126,7 @@ namespace Dominoes_Scoring.Views {
 		protected override void OnAppearing() {
 			base.OnAppearing();
             // On a first launch this may hold no value, which gives the English flag.
-            string langName = App.Language_global;
-            ChangeFlag(langName);
+            ChangeFlag(App.Language_global);
 		}
 
 

@@ -114,29 +114,27 @@ namespace Dominoes_Scoring.Views
         {
             // Picker items come from Languages in the same order, so the picker index maps
             // straight onto this list.
-            var selectedIndex = Languages[PickerLanguages.SelectedIndex];
+            var selectedLanguage = Languages[PickerLanguages.SelectedIndex];
 
             try
             {
 
                 // An unknown culture name throws here, and the catch below shows it in an alert
                 // instead of closing the app.
-                var cul = new CultureInfo(selectedIndex.ShortName);
+                var culture = new CultureInfo(selectedLanguage.ShortName);
 
                 // The generated resources and the Multilingual plugin each hold their own culture,
                 // so both must be set for later lookups to agree.
-                AppResources.Culture = cul;
-                CrossMultilingual.Current.CurrentCultureInfo = cul;
+                AppResources.Culture = culture;
+                CrossMultilingual.Current.CurrentCultureInfo = culture;
 
                 // This is not awaited, so the texts below change before the write finishes.
                 // App.Language_global changes only if the write succeeds.
-                saveCulture(cul);
+                saveCulture(culture);
 
                 // Culture.Name gives the code the flag switch expects, e.g. "zh-Hans" for
                 // simplified Chinese.
-                var cSt = AppResources.Culture.Name;
-
-                ChangeFlag(cSt);
+                ChangeFlag(AppResources.Culture.Name);
 
                 // The team names are kept globally so other screens show them in the new language.
                 // These reads use AppResources.Culture, set above.
@@ -175,9 +173,7 @@ namespace Dominoes_Scoring.Views
 
             // The flag follows the stored language when the page opens. The picker itself starts
             // with no selection.
-            var cSt = App.Language_global;
-
-            ChangeFlag(cSt);
+            ChangeFlag(App.Language_global);
         }
 
         private  async void saveCulture(CultureInfo culture)
