@@ -50,10 +50,8 @@ namespace Dominoes_Scoring.Views
                     // CreateTable adds the table on the first hand and leaves an existing table as
                     // it is, so the query below never fails on a fresh database.
                     conn.CreateTable<TeamGameModelTemp>();
-                    var getTeamGameModel = conn.Table<TeamGameModelTemp>().ToList();
-                    // Both branches of this conditional yield App.fkey_global, so fkey always
-                    // starts as the global value.
-                    int fkey = (App.fkey_global == 0) ? 0 : App.fkey_global;
+                    var rounds = conn.Table<TeamGameModelTemp>().ToList();
+                    int fkey = App.fkey_global;
                     string themName = App.ThemName_global;
                     string usName = App.UsName_global;
                     // Used only when the table is empty; otherwise the first row's ScoreLimit
@@ -61,9 +59,7 @@ namespace Dominoes_Scoring.Views
                     int scoreLimit = 100;
                     string gameType = App.GameType_global;
 
-                    var tempTeamGameTableCount = from tbl in getTeamGameModel select tbl;
-
-                    string subject = (App.Subject_global != String.Empty) ? App.Subject_global : String.Empty;
+                    string subject = App.Subject_global;
 
                     string CreateDate = String.Empty;
 
@@ -71,15 +67,15 @@ namespace Dominoes_Scoring.Views
                     // type, key, subject and create date are taken from the first row rather than
                     // from the App globals. Every hand of the running game then carries the same
                     // game details, even if the globals have changed since.
-                    if (tempTeamGameTableCount.Count() > 0)
+                    if (rounds.Count > 0)
                     {
-                        usName = getTeamGameModel[0].UsName;
-                        themName = getTeamGameModel[0].ThemName;
-                        scoreLimit = getTeamGameModel[0].ScoreLimit;
-                        gameType = getTeamGameModel[0].GameType;
-                        fkey = getTeamGameModel[0].FKey;
-                        subject = getTeamGameModel[0].Subject;
-                        CreateDate = getTeamGameModel[0].createDate;
+                        usName = rounds[0].UsName;
+                        themName = rounds[0].ThemName;
+                        scoreLimit = rounds[0].ScoreLimit;
+                        gameType = rounds[0].GameType;
+                        fkey = rounds[0].FKey;
+                        subject = rounds[0].Subject;
+                        CreateDate = rounds[0].createDate;
                     }
 
                     TeamGameModelTemp newTeamGame = new TeamGameModelTemp

@@ -52,7 +52,7 @@ namespace Dominoes_Scoring.Views
                     conn.CreateTable<TeamGameModel>();
                     var results = conn.Table<TeamGameModel>().ToList();
                    
-                        int FKey_local = App.fkey_global != 0 ? App.fkey_global : 0;
+                        int FKey_local = App.fkey_global;
                         string ThemName = App.ThemName_global;
                         string UsName = App.UsName_global;
                         int scorelimit = App.score_global;
@@ -65,7 +65,7 @@ namespace Dominoes_Scoring.Views
                         // create date stays empty.
                         IEnumerable<TeamGameModel> teamGame = results.Where(tbl => tbl.FKey == FKey_local);
 
-                    string SubjectLocal = App.Subject_global != string.Empty ? App.Subject_global : string.Empty;
+                    string SubjectLocal = App.Subject_global;
                     string CreateDateLocal = string.Empty;
                     if (teamGame.Count() > 0)
                         {
@@ -79,7 +79,7 @@ namespace Dominoes_Scoring.Views
 
                     }
 
-                        TeamGameModel teamgame_1 = new TeamGameModel
+                        TeamGameModel newTeamGame = new TeamGameModel
                         {
                             ThemValue = int.Parse(etyThem.Text),
                             UsValue = int.Parse(etyUs.Text),
@@ -92,8 +92,7 @@ namespace Dominoes_Scoring.Views
                             Subject = SubjectLocal
                         };
 
-                        int success = conn.Insert(teamgame_1);
-                        var results1 = conn.Table<TeamGameModel>().ToList();
+                        int success = conn.Insert(newTeamGame);
                         // Insert returns the number of rows added. On failure the alert is shown,
                         // but the popup still closes.
                         if (success <= 0)

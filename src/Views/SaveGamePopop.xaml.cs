@@ -94,27 +94,24 @@ namespace Dominoes_Scoring.Views
 
                 repo.CreateTable<TeamGameModelTemp>();
 
-                var query2 = repo.Table<TeamGameModelTemp>().ToList();
+                var rounds = repo.Table<TeamGameModelTemp>().ToList();
                 DateTime datetime = DateTime.Now;
                 int scoreLimit = App.score_global;
-
-                var query = from tbl in query2
-                            select tbl;
 
 
                 // A key already stamped on the first stored round wins over the global one, so
                 // re-saving a game keeps its original key instead of starting a new saved game.
-                if (query.Count() > 0)
+                if (rounds.Count > 0)
                 {
-                    if (query2[0].FKey != 0)
+                    if (rounds[0].FKey != 0)
                     {
-                        fkey_local = query2[0].FKey;
+                        fkey_local = rounds[0].FKey;
                     }
                 }
 
                 rowsAffected = 0;
                 // Rows with Id 0 or less are skipped and never get the key, subject or date.
-                foreach (var item in query.Where(x => x.Id > 0))
+                foreach (var item in rounds.Where(x => x.Id > 0))
                 {
                     item.ScoreLimit = scoreLimit;
                     item.FKey = fkey_local;
@@ -125,7 +122,7 @@ namespace Dominoes_Scoring.Views
 
                 // Filters the list loaded before the updates; those same objects were stamped in
                 // place, so the rows carry the new key and subject.
-                var gameRows = query2.Where(ord => ord.FKey == fkey_local).ToList();
+                var gameRows = rounds.Where(ord => ord.FKey == fkey_local).ToList();
                 InsertSavegame(gameRows);
             }
 

@@ -48,16 +48,16 @@ namespace Dominoes_Scoring.Views
 
         private async void BtnAddNamePopop_OnClicked(object sender, EventArgs e)
         {
-            bool s = true;
+            bool isValid = true;
 
             // Text is null until the user types, so the null check must come first;
             // whitespace-only names are rejected too. The entry caps names at 12 characters.
             if (string.IsNullOrEmpty(etyName.Text) || etyName.Text.Trim() == "")
             {
-                s = false;
+                isValid = false;
             }
 
-            if (!s)
+            if (!isValid)
             {
                 await DisplayAlert(AppResources.msgImportant,
                                    AppResources.msgPleaseValidName,
@@ -70,20 +70,18 @@ namespace Dominoes_Scoring.Views
                     // Creates the table on a fresh database so the query below does not fail; an
                     // existing table is left as is.
                     conn.CreateTable<TeamGameModelTemp>();
-                    var TeamName = conn.Table<TeamGameModelTemp>().ToList();
+                    var rounds = conn.Table<TeamGameModelTemp>().ToList();
 
                     string stringThem = "Them", stringUs = "Us";
-                    var sTeamGame = from tbl in TeamName select tbl;
                     // Names from the first stored row are the starting values, so the team not
                     // being renamed keeps its saved name.
-                    if (sTeamGame.Count() >0)
+                    if (rounds.Count >0)
                     {
-                        stringUs = TeamName[0].UsName;
-                        stringThem = TeamName[0].ThemName;
+                        stringUs = rounds[0].UsName;
+                        stringThem = rounds[0].ThemName;
                         recordCount = true;
                     }
 
-                    var winScor = App.score_global;
                     switch (ProperyNameLocal)
                     {
                         case "Them":
@@ -116,8 +114,8 @@ namespace Dominoes_Scoring.Views
                     rowsAffected = 0;
                     // Only rows with a positive Id are rewritten. With an empty table nothing is
                     // saved here, and only the app-wide setting holds the new name.
-                    var sTeamGameUpdate = (from x in sTeamGame where x.Id>0 select x).ToList();
-                    foreach (var item in sTeamGameUpdate)
+                    var roundsToUpdate = (from x in rounds where x.Id>0 select x).ToList();
+                    foreach (var item in roundsToUpdate)
                     {
                         item.ThemName = stringThem;
                         item.UsName = stringUs;

@@ -62,20 +62,17 @@ namespace Dominoes_Scoring.Views
             {
                 conn.CreateTable<TeamGameModel>();
                 var query = conn.Table<TeamGameModel>().ToList();
-                var fkey_local = (App.fkey_global != 0) ? App.fkey_global : 0;
+                var fkey_local = App.fkey_global;
                 var ThemName = App.ThemName_global;
-                var Esoma = App.UsName_global;
-                var Subject = (App.Subject_global != string.Empty) ? App.Subject_global : string.Empty;
-                var score = App.score_global;
-                var GameType = App.GameType_global;
+                var UsName = App.UsName_global;
 
-                // mec is re-evaluated by each Count, FirstOrDefault and the update loop; the names
-                // are taken from the first matching row only.
-                var mec = query.Where(tbl => tbl.FKey == fkey_local);
-                if (mec.Count() > 0)
+                // currentGame is re-evaluated by each Count, FirstOrDefault and the update loop;
+                // the names are taken from the first matching row only.
+                var currentGame = query.Where(tbl => tbl.FKey == fkey_local);
+                if (currentGame.Count() > 0)
                 {
-                    Esoma = mec.FirstOrDefault().UsName;
-                    ThemName = mec.FirstOrDefault().ThemName;
+                    UsName = currentGame.FirstOrDefault().UsName;
+                    ThemName = currentGame.FirstOrDefault().ThemName;
                     // recordCount is a field and is never reset, so once a matching row has been
                     // seen it stays true for the life of this popup.
                     recordCount = true;
@@ -90,28 +87,28 @@ namespace Dominoes_Scoring.Views
                         ThemName = etyName.Text;
                         App.ThemName_global = etyName.Text;
                         if (!recordCount)
-                            Esoma = App.UsName_global;
+                            UsName = App.UsName_global;
                         break;
 
                     case ("Us"):
-                        Esoma = etyName.Text;
+                        UsName = etyName.Text;
                         App.UsName_global = etyName.Text;
                         if (!recordCount)
                             ThemName = App.ThemName_global;
                         break;
                     default:
                         ThemName = App.ThemName_global;
-                        Esoma = App.UsName_global;
+                        UsName = App.UsName_global;
                         break;
 
                 }
                 // rowsAffected keeps only the last Update's count, not a total; it stays 0 when no
                 // row matches, and the popup still closes.
                 rowsAffected = 0;
-                foreach (var item in mec.Where(x => x.Id > 0 && x.FKey == App.fkey_global))
+                foreach (var item in currentGame.Where(x => x.Id > 0 && x.FKey == App.fkey_global))
                 {
                     item.ThemName = ThemName;
-                    item.UsName = Esoma;
+                    item.UsName = UsName;
                     rowsAffected = conn.Update(item);
                 }
             }

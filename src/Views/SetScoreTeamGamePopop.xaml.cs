@@ -64,23 +64,15 @@ namespace Dominoes_Scoring.Views
                     // fails on a fresh database.
                     con.CreateTable<TeamGameModelTemp>();
                     var tblTeam = con.Table<TeamGameModelTemp>().ToList(); // all records
-                    int limitScore = App.score_global;  // original the limit score
-                    var list = from tbl in tblTeam
-                               select tbl; // select all record
-                    if (list.Count() > 0)
-                    {
-                        string nameTeamUs = tblTeam[0].UsName;
-                        string nameTeamThem = tblTeam[0].ThemName;
-                    }
                     // Every row with a positive Id gets the new limit; rowsAffected keeps only the
                     // count from the last update, so with no rows it stays 0.
                     rowsAffected = 0;
-                    var dataSelected = list
+                    var dataSelected = tblTeam
                         .Where(x => x.Id > 0);
                     foreach (var data in dataSelected)
                     {
 
-                        data.ScoreLimit = limitScore;
+                        data.ScoreLimit = App.score_global;
                         rowsAffected = con.Update(data);
 
                     }

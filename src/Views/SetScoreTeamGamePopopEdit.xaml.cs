@@ -47,16 +47,16 @@ namespace Dominoes_Scoring.Views
         async void BtnAddScorePopop_OnClicked(object sender, EventArgs e)
         {
 
-            int done_score_limit_pd;
+            int scoreLimit;
             // Rejects empty, non-numeric and negative input; zero is accepted. The entry allows at
             // most 3 characters, so accepted values run 0 to 999.
-            if (!int.TryParse(etyScoreLimit.Text, out done_score_limit_pd) || done_score_limit_pd < 0)
+            if (!int.TryParse(etyScoreLimit.Text, out scoreLimit) || scoreLimit < 0)
             {
                 await DisplayAlert(AppResources.msgWrongEnt, AppResources.msgPleaseValidNum, AppResources.msgOk);
             }
             else
             {
-                App.score_global = done_score_limit_pd;
+                App.score_global = scoreLimit;
                 using (SQLiteConnection conn = new SQLiteConnection(App.DatabaseLocation))
                 {
                    
@@ -64,17 +64,17 @@ namespace Dominoes_Scoring.Views
                     // fresh database.
                     conn.CreateTable<TeamGameModel>();
                     var query = conn.Table<TeamGameModel>().ToList();
-                    int done_fkey_team = (App.fkey_global != 0 ? App.fkey_global : 0);
-                    var done = query.Where(tbl => tbl.FKey == done_fkey_team);
+                    int fkey_local = App.fkey_global;
+                    var currentGame = query.Where(tbl => tbl.FKey == fkey_local);
 
-                    if (done.Count() > 0)
+                    if (currentGame.Count() > 0)
                     {
-                        done_fkey_team = done.FirstOrDefault().FKey;
+                        fkey_local = currentGame.FirstOrDefault().FKey;
                     }
                     rowsAffected = 0;
                     // Every stored round of the current game gets the new limit, one update per
                     // row; rowsAffected keeps only the last update's result.
-                    foreach (var upd in done.Where(x => x.Id > 0 && x.FKey == App.fkey_global))
+                    foreach (var upd in currentGame.Where(x => x.Id > 0 && x.FKey == App.fkey_global))
                     {
                         upd.ScoreLimit = App.score_global;
                         rowsAffected = conn.Update(upd);
