@@ -22,7 +22,7 @@ namespace Dominoes_Scoring.Views {
             var borderColor = Color.FromHex("#E9D8A6");
 
             string Translate(string key) =>
-                (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+                (string)new TranslateExtension { Text = key }.ProvideValue(null);
 
             btnBack = new ImageButton();
             btnSaveScore = new WrapButton();

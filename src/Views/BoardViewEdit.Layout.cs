@@ -453,7 +453,7 @@ namespace Dominoes_Scoring.Views {
         }
 
         private static string Translate(string key) {
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
     }
 }
