@@ -80,14 +80,14 @@ namespace Dominoes_Scoring
             using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
             {
                 conn.CreateTable<Player>();
-                foreach (var items in listPlayers)
+                foreach (var item in listPlayers)
                 {
                    //Check if our Descr_Id(PlayerName) exists in our table
-                    var items1 = conn.Table<Player>()
-                           .Where(i => i.Id == items.Id)
+                    var existing = conn.Table<Player>()
+                           .Where(i => i.Id == item.Id)
                            .FirstOrDefault();
-                    if (items1 == null)
-                        conn.Insert(items);
+                    if (existing == null)
+                        conn.Insert(item);
                 }
             }
         }
@@ -106,14 +106,14 @@ namespace Dominoes_Scoring
             using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
             {
                 conn.CreateTable<PlayerTemp>();
-                foreach (var items in listPlayers)
+                foreach (var item in listPlayers)
                 {
                     //Check if our Id exists in our table
-                    var items1 = conn.Table<PlayerTemp>()
-                           .Where(i => i.Id == items.Id)
+                    var existing = conn.Table<PlayerTemp>()
+                           .Where(i => i.Id == item.Id)
                            .FirstOrDefault();
-                    if (items1 == null)
-                        conn.Insert(items);
+                    if (existing == null)
+                        conn.Insert(item);
                 }
             }
         }
@@ -132,14 +132,14 @@ namespace Dominoes_Scoring
             using (SQLiteConnection conn = new SQLiteConnection(DatabaseLocation, true))
             {
                 conn.CreateTable<DateTemp>();
-                foreach (var items in listDate)
+                foreach (var item in listDate)
                 {
                     //Check if our Id exists in our table
-                    var items1 = conn.Table<DateTemp>()
-                           .Where(i => i.Id == items.Id)
+                    var existing = conn.Table<DateTemp>()
+                           .Where(i => i.Id == item.Id)
                            .FirstOrDefault();
-                    if (items1 == null)
-                        conn.Insert(items);
+                    if (existing == null)
+                        conn.Insert(item);
                 }
             }
         }
